@@ -1,0 +1,163 @@
+partial class SettingsForm
+{
+    private global::System.ComponentModel.IContainer components = null;
+
+    private global::System.Windows.Forms.Button okButton;
+    private global::System.Windows.Forms.Button cancelButton;
+    private global::System.Windows.Forms.GroupBox cmButtonGroup;
+    private global::System.Windows.Forms.CheckBox useCmButtonCheckBox;
+    private global::System.Windows.Forms.GroupBox timerLengthGroup;
+    private global::System.Windows.Forms.TextBox timerLengthTextBox;
+    private global::System.Windows.Forms.Label refreshTimeLabel;
+    private global::System.Windows.Forms.Label millisecondsLabel;
+    private global::System.Windows.Forms.GroupBox icpBoxGroup;
+    private global::System.Windows.Forms.Button idAutoAssignedButton;
+    private global::System.Windows.Forms.ComboBox icpComboBox;
+    private global::System.Windows.Forms.Label icpLabel;
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && (components != null))
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
+    private void InitializeComponent()
+    {
+        this.okButton = new global::System.Windows.Forms.Button();
+        this.cancelButton = new global::System.Windows.Forms.Button();
+        this.cmButtonGroup = new global::System.Windows.Forms.GroupBox();
+        this.useCmButtonCheckBox = new global::System.Windows.Forms.CheckBox();
+        this.timerLengthGroup = new global::System.Windows.Forms.GroupBox();
+        this.millisecondsLabel = new global::System.Windows.Forms.Label();
+        this.timerLengthTextBox = new global::System.Windows.Forms.TextBox();
+        this.refreshTimeLabel = new global::System.Windows.Forms.Label();
+        this.icpBoxGroup = new global::System.Windows.Forms.GroupBox();
+        this.idAutoAssignedButton = new global::System.Windows.Forms.Button();
+        this.icpComboBox = new global::System.Windows.Forms.ComboBox();
+        this.icpLabel = new global::System.Windows.Forms.Label();
+        this.cmButtonGroup.SuspendLayout();
+        this.timerLengthGroup.SuspendLayout();
+        this.icpBoxGroup.SuspendLayout();
+        this.SuspendLayout();
+        this.okButton.ImageAlign = global::System.Drawing.ContentAlignment.MiddleLeft;
+        this.okButton.Location = new global::System.Drawing.Point(11, 214);
+        this.okButton.Name = "OkButton";
+        this.okButton.Size = new global::System.Drawing.Size(79, 27);
+        this.okButton.TabIndex = 0;
+        this.okButton.Text = "确 认";
+        this.okButton.UseVisualStyleBackColor = true;
+        this.okButton.Click += new global::System.EventHandler(this.OkButton_Click);
+        this.cancelButton.DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
+        this.cancelButton.Location = new global::System.Drawing.Point(171, 213);
+        this.cancelButton.Name = "CancelButton";
+        this.cancelButton.Size = new global::System.Drawing.Size(81, 29);
+        this.cancelButton.TabIndex = 1;
+        this.cancelButton.Text = "取 消";
+        this.cancelButton.UseVisualStyleBackColor = true;
+        this.cancelButton.Click += new global::System.EventHandler(this.CancelButton_Click);
+        this.cmButtonGroup.Controls.Add(this.useCmButtonCheckBox);
+        this.cmButtonGroup.Location = new global::System.Drawing.Point(11, 83);
+        this.cmButtonGroup.Name = "CMButtonOption";
+        this.cmButtonGroup.Size = new global::System.Drawing.Size(241, 55);
+        this.cmButtonGroup.TabIndex = 29;
+        this.cmButtonGroup.TabStop = false;
+        this.cmButtonGroup.Text = "使用CM按键";
+        this.useCmButtonCheckBox.AutoSize = true;
+        this.useCmButtonCheckBox.Location = new global::System.Drawing.Point(11, 26);
+        this.useCmButtonCheckBox.Name = "UseCMButtonCB";
+        this.useCmButtonCheckBox.Size = new global::System.Drawing.Size(109, 17);
+        this.useCmButtonCheckBox.TabIndex = 1;
+        this.useCmButtonCheckBox.Text = "使用CM按键控制";
+        this.useCmButtonCheckBox.UseVisualStyleBackColor = true;
+        this.timerLengthGroup.Controls.Add(this.millisecondsLabel);
+        this.timerLengthGroup.Controls.Add(this.timerLengthTextBox);
+        this.timerLengthGroup.Controls.Add(this.refreshTimeLabel);
+        this.timerLengthGroup.Location = new global::System.Drawing.Point(11, 147);
+        this.timerLengthGroup.Name = "TimerLengthOption";
+        this.timerLengthGroup.Size = new global::System.Drawing.Size(241, 54);
+        this.timerLengthGroup.TabIndex = 30;
+        this.timerLengthGroup.TabStop = false;
+        this.timerLengthGroup.Text = "设置间隔时间";
+        this.millisecondsLabel.AutoSize = true;
+        this.millisecondsLabel.Location = new global::System.Drawing.Point(157, 25);
+        this.millisecondsLabel.Name = "label2";
+        this.millisecondsLabel.Size = new global::System.Drawing.Size(40, 13);
+        this.millisecondsLabel.TabIndex = 2;
+        this.millisecondsLabel.Text = "(毫秒)";
+        this.timerLengthTextBox.Location = new global::System.Drawing.Point(100, 22);
+        this.timerLengthTextBox.Name = "TimerLength";
+        this.timerLengthTextBox.Size = new global::System.Drawing.Size(45, 20);
+        this.timerLengthTextBox.TabIndex = 1;
+        this.timerLengthTextBox.Text = "100";
+        this.timerLengthTextBox.TextAlign = global::System.Windows.Forms.HorizontalAlignment.Right;
+        this.refreshTimeLabel.AutoSize = true;
+        this.refreshTimeLabel.Location = new global::System.Drawing.Point(7, 25);
+        this.refreshTimeLabel.Name = "lblRefreshTime";
+        this.refreshTimeLabel.Size = new global::System.Drawing.Size(76, 13);
+        this.refreshTimeLabel.TabIndex = 0;
+        this.refreshTimeLabel.Text = "刷新间隔时间";
+        this.icpBoxGroup.Controls.Add(this.idAutoAssignedButton);
+        this.icpBoxGroup.Controls.Add(this.icpComboBox);
+        this.icpBoxGroup.Controls.Add(this.icpLabel);
+        this.icpBoxGroup.Location = new global::System.Drawing.Point(12, 12);
+        this.icpBoxGroup.Name = "ICPBoxOption";
+        this.icpBoxGroup.Size = new global::System.Drawing.Size(240, 58);
+        this.icpBoxGroup.TabIndex = 31;
+        this.icpBoxGroup.TabStop = false;
+        this.icpBoxGroup.Text = "ICP箱设备";
+        this.idAutoAssignedButton.FlatStyle = global::System.Windows.Forms.FlatStyle.Popup;
+        this.idAutoAssignedButton.Location = new global::System.Drawing.Point(135, 21);
+        this.idAutoAssignedButton.Name = "IDAutoAssigned";
+        this.idAutoAssignedButton.Size = new global::System.Drawing.Size(28, 23);
+        this.idAutoAssignedButton.TabIndex = 2;
+        this.idAutoAssignedButton.Text = "→";
+        this.idAutoAssignedButton.UseVisualStyleBackColor = true;
+        this.idAutoAssignedButton.Click += new global::System.EventHandler(this.IdAutoAssignedButton_Click);
+        this.icpComboBox.DropDownStyle = global::System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.icpComboBox.FormattingEnabled = true;
+        this.icpComboBox.Items.AddRange(new object[] { "A1", "A2", "A3", "A4", "A5", "A6", "A7", "A8" });
+        this.icpComboBox.Location = new global::System.Drawing.Point(68, 22);
+        this.icpComboBox.MaxDropDownItems = 2;
+        this.icpComboBox.Name = "ICP";
+        this.icpComboBox.Size = new global::System.Drawing.Size(52, 21);
+        this.icpComboBox.TabIndex = 6;
+        this.icpLabel.AutoSize = true;
+        this.icpLabel.Location = new global::System.Drawing.Point(7, 25);
+        this.icpLabel.Name = "label2";
+        this.icpLabel.Size = new global::System.Drawing.Size(55, 13);
+        this.icpLabel.TabIndex = 2;
+        this.icpLabel.Text = "ICP箱号";
+        this.AcceptButton = this.okButton;
+        this.AutoScaleDimensions = new global::System.Drawing.SizeF(6F, 13F);
+        this.AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
+        this.CancelButton = this.cancelButton;
+        this.ClientSize = new global::System.Drawing.Size(266, 257);
+        this.ControlBox = false;
+        this.Controls.Add(this.icpBoxGroup);
+        this.Controls.Add(this.timerLengthGroup);
+        this.Controls.Add(this.cmButtonGroup);
+        this.Controls.Add(this.cancelButton);
+        this.Controls.Add(this.okButton);
+        this.FormBorderStyle = global::System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+        this.MaximizeBox = false;
+        this.MinimizeBox = false;
+        this.Name = "SetupForm";
+        this.ShowIcon = false;
+        this.ShowInTaskbar = false;
+        this.SizeGripStyle = global::System.Windows.Forms.SizeGripStyle.Hide;
+        this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterParent;
+        this.Text = "参数设置";
+        this.TopMost = true;
+        this.Activated += new global::System.EventHandler(this.SettingsForm_Activated);
+        this.cmButtonGroup.ResumeLayout(false);
+        this.cmButtonGroup.PerformLayout();
+        this.timerLengthGroup.ResumeLayout(false);
+        this.timerLengthGroup.PerformLayout();
+        this.icpBoxGroup.ResumeLayout(false);
+        this.icpBoxGroup.PerformLayout();
+        this.ResumeLayout(false);
+    }
+}
