@@ -9,7 +9,7 @@ using Utility;
 /// activated and writes them back on Save. Both combo boxes offer the same eight entries, so either
 /// default must be one of them.
 /// </summary>
-public sealed class SettingsForm : Form
+public sealed partial class SettingsForm : Form
 {
 	private IContainer components;
 
@@ -144,7 +144,7 @@ public sealed class SettingsForm : Form
 	/// </summary>
 	private void Button3_Click(object sender, EventArgs e)
 	{
-		DetailsDialog frmEquip = new DetailsDialog();
+		TankSelectionDialog frmEquip = new TankSelectionDialog();
 		frmEquip.ShowDialog();
 		frmEquip.Dispose();
 	}

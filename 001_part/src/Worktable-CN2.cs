@@ -52,6 +52,6 @@ internal static class Program
 	{
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(defaultValue: false);
-		Application.Run(new MainForm());
+		Application.Run(new FuelGaugeForm());
 	}
 }

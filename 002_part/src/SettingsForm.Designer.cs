@@ -1,7 +1,5 @@
 partial class SettingsForm
 {
-    private global::System.ComponentModel.IContainer components = null;
-
     private global::System.Windows.Forms.Button okButton;
     private global::System.Windows.Forms.Button cancelButton;
     private global::System.Windows.Forms.GroupBox cmButtonGroup;
@@ -14,15 +12,6 @@ partial class SettingsForm
     private global::System.Windows.Forms.Button idAutoAssignedButton;
     private global::System.Windows.Forms.ComboBox icpComboBox;
     private global::System.Windows.Forms.Label icpLabel;
-
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && (components != null))
-        {
-            components.Dispose();
-        }
-        base.Dispose(disposing);
-    }
 
     private void InitializeComponent()
     {

@@ -6,11 +6,6 @@ using Utility;
 public sealed partial class SettingsForm : Form
 {//这是一个对话框
 
-    public SettingsForm()
-    {
-        InitializeComponent();
-    }
-
     private void SaveSettings()
     {
         IniFiles.WriteInstrumentIni("InstrumentSetup", "ICP", icpComboBox.Text);
@@ -58,7 +53,7 @@ public sealed partial class SettingsForm : Form
 
     private void IdAutoAssignedButton_Click(object sender, EventArgs eventArgs)
     {
-        IDAssistant so = new IDAssistant();
+        TankSelectionDialog so = new TankSelectionDialog();
 
         so.ShowDialog();
 

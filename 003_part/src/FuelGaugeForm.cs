@@ -785,6 +785,7 @@ public sealed class FuelGaugeForm : Form
         this.closeToolStripMenuItem});
         this.contextMenuStrip1.Name = ResourceStrings2.er(-271356338);
         this.contextMenuStrip1.Size = new System.Drawing.Size(186, 126);
+        this.contextMenuStrip1.Opening += new System.ComponentModel.CancelEventHandler(this.TimerContextHandler);
         // 
         // settingsToolStripMenuItem
         // 
