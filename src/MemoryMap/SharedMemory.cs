@@ -43,12 +43,11 @@ namespace MemoryMap
         }
 
         /// <summary>
-        /// Readies the block for reading, and reads it: new memory gives zeros and empty text.
+        /// Readies the block for reading: new memory reads as zeros and empty text.
         /// </summary>
         public static void initialize()
         {
             view = map.CreateViewAccessor(0, size);
-            read();
         }
 
         /// <summary>
