@@ -153,5 +153,6 @@ internal sealed class Gauge : IDisposable
     public void Dispose()
     {
         form.Dispose();
+        Directory.Delete(folder, true);
     }
 }

@@ -45,6 +45,8 @@ public class JobTests
             finally
             {
                 gauge.Kill();
+                gauge.WaitForExit();
+                Directory.Delete(folder, true);
             }
         }
     }
