@@ -205,6 +205,8 @@ public class JobTests
                 Gauge.Get<ComboBox>(dialog, "ComboEquip3").SelectedIndex = 7;
                 Gauge.Get<CheckBox>(dialog, "CInternal").Checked = true;
                 Gauge.Get<TextBox>(dialog, "TexTCC1").Text = "75";
+                // Coming back from the details dialog or another window keeps the edits.
+                Gauge.Call(dialog, "OnActivated", EventArgs.Empty);
                 IniFiles.WriteInstrumentIni("TankOptions", "Total", "80");
                 Gauge.Get<Button>(dialog, "Save").PerformClick();
             });
@@ -228,13 +230,8 @@ public class JobTests
         }
     }
 
-    /// <summary>
-    /// Under Xvfb no window manager activates the dialog, so this does what its activation does
-    /// before reading the four values it shows.
-    /// </summary>
     private static string[] Values(SettingsForm dialog)
     {
-        Gauge.Call(dialog, "OnActivated", EventArgs.Empty);
         return new[]
         {
             Gauge.Get<ComboBox>(dialog, "ComboEquip2").Text,

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using Utility;
 
 /// <summary>
-/// Settings dialog that loads its four values from the instrument settings file each time it is
-/// activated and writes them back on Save. Both combo boxes offer the same eight entries, so either
+/// Settings dialog that loads its four values from the instrument settings file when it opens and
+/// writes them back on Save. Both combo boxes offer the same eight entries, so either
 /// default must be one of them.
 /// </summary>
 public sealed partial class SettingsForm : Form
@@ -63,8 +63,8 @@ public sealed partial class SettingsForm : Form
 	}
 
 	/// <summary>
-	/// Runs on every Activated event, not just once, so returning from the details dialog or from
-	/// another window reloads the stored values and discards any unsaved edits in this form.
+	/// Runs once, when the form loads, so returning from the details dialog or from another window
+	/// keeps any unsaved edits in this form.
 	/// </summary>
 	private void GetSetting()
 	{
@@ -131,7 +131,7 @@ public sealed partial class SettingsForm : Form
 	}
 
 	/// <summary>
-	/// Hooked to the form's Activated event in Init.
+	/// Hooked to the form's Load event in Init.
 	/// </summary>
 	private void splitter1_Activated(object sender, EventArgs e)
 	{
@@ -332,7 +332,7 @@ public sealed partial class SettingsForm : Form
 		// TopMost keeps this dialog above other windows. The details dialog opened from it is
 		// modal to it.
 		base.TopMost = true;
-		base.Activated += new System.EventHandler(splitter1_Activated);
+		base.Load += new System.EventHandler(splitter1_Activated);
 		groupBox1.ResumeLayout(false);
 		groupBox1.PerformLayout();
 		groupBox2.ResumeLayout(false);

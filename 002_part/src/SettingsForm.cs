@@ -43,8 +43,8 @@ public sealed partial class SettingsForm : Form
     }
 
     /// <summary>
-    /// Runs every time the dialog regains focus, including when the ID helper closes, so any
-    /// unsaved edits are replaced by the stored values.
+    /// Runs once, when the dialog loads, so any unsaved edits stay when it regains focus, including
+    /// when the ID helper closes.
     /// </summary>
     private void SettingsForm_Activated(object sender, EventArgs eventArgs)
     {

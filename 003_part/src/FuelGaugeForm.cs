@@ -120,7 +120,7 @@ public sealed class FuelGaugeForm : Form
 
     /// <summary>
     /// Keys other than + and - leave the scale unchanged, but the position is still written to the
-    /// INI.
+    /// INI. A locked gauge ignores the keys, as it does the wheel.
     /// </summary>
     private void KeyboardCommandSeries(object sender, KeyEventArgs e)
     {
@@ -134,10 +134,12 @@ public sealed class FuelGaugeForm : Form
             num = -0.0075;
         }
 
-        // This path has no lock check, so the keyboard can resize a locked gauge.
-        zoomScale += num;
-        SetInstrumentScale(zoomScale);
-        SavePositionToIni();
+        if (!(instrumentLocked))
+        {
+            zoomScale += num;
+            SetInstrumentScale(zoomScale);
+            SavePositionToIni();
+        }
     }
 
     /// <summary>
@@ -280,6 +282,7 @@ public sealed class FuelGaugeForm : Form
         if (InstrumentSettings.lockInstrument)
         {
             this.indicatorWidget1.ContextMenuStrip = null;
+            instrumentLocked = true;
         }
 
         timer3.Enabled = true;
