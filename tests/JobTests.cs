@@ -11,7 +11,7 @@ using Utility;
 using Xunit;
 
 /// <summary>
-/// One test for each job of ../shared/PLAN.md, through the form as Program.Main makes it.
+/// One test for each job the program does, through the form as Program.Main makes it.
 /// </summary>
 public class JobTests
 {
