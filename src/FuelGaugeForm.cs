@@ -19,7 +19,7 @@ public sealed class FuelGaugeForm : Form
 
     public string[] commandLineArgs = Environment.GetCommandLineArgs();
     private double zoomScale = 1.0;
-    private double instrumentOpacity = 50.0;
+    private double fuelTotal = 50.0;
     private int tankIndicator1 = 2;
     private int tankIndicator2 = 3;
     private int animationSteps = InstrumentSettings.defaultStepping;
@@ -30,7 +30,7 @@ public sealed class FuelGaugeForm : Form
     private Group backlight;
     private Group nightRing;
     private Group litRing;
-    private bool animate;
+    private bool onDemand;
     private double gaugePercentage1;
     private int numberOfTimesToChange1;
     private double gaugePercentage2;
@@ -39,7 +39,7 @@ public sealed class FuelGaugeForm : Form
     private System.ComponentModel.IContainer components;
     private IndicatorWidget indicatorWidget1;
     private System.Windows.Forms.Timer valueTimer;
-    private System.Windows.Forms.Timer timer3;
+    private System.Windows.Forms.Timer animationTimer;
     private ContextMenuStrip contextMenuStrip1;
     private ToolStripMenuItem settingsToolStripMenuItem;
     private ToolStripMenuItem lockToolStripMenuItem;
@@ -111,8 +111,7 @@ public sealed class FuelGaugeForm : Form
         {
             // A standard wheel notch has a Delta of 120, so one notch changes the scale by 120 /
             // 1000 / 16 = 0.0075. That is the same step as the + and - keys.
-            double num = ((double)e.Delta) / 1000.0 / 16.0;
-            zoomScale += num;
+            zoomScale += e.Delta / 1000.0 / 16.0;
             SetInstrumentScale(zoomScale);
             SavePositionToIni();
         }
@@ -122,7 +121,7 @@ public sealed class FuelGaugeForm : Form
     /// Keys other than + and - leave the scale unchanged, but the position is still written to the
     /// INI. A locked gauge ignores the keys, as it does the wheel.
     /// </summary>
-    private void KeyboardCommandSeries(object sender, KeyEventArgs e)
+    private void IndicatorWidget_KeyDown(object sender, KeyEventArgs e)
     {
         double num = 0.0;
         if (e.KeyCode == Keys.Add)
@@ -150,13 +149,11 @@ public sealed class FuelGaugeForm : Form
     {
         var screen = Screen.FromControl(this);
         var screenIndexInAllScreensArray = Array.IndexOf(Screen.AllScreens, screen);
-        var x = screen.Bounds.X;
-        var y = screen.Bounds.Y;
         // The position is stored relative to its screen's top-left corner. For example, a form at
         // X 2000 on a screen starting at X 1920 saves 80, and it returns to the same spot on that
         // screen even if the screen's desktop coordinates change.
-        var locationXSavedToIni = this.Location.X - x;
-        var locationYSavedToIni = this.Location.Y - y;
+        var locationXSavedToIni = this.Location.X - screen.Bounds.X;
+        var locationYSavedToIni = this.Location.Y - screen.Bounds.Y;
 
         IniFiles.WriteInstrumentIni("Position", "ScreenIndex", screenIndexInAllScreensArray.ToString());
         IniFiles.WriteInstrumentIni("Position", "XLocation", locationXSavedToIni.ToString());
@@ -218,7 +215,7 @@ public sealed class FuelGaugeForm : Form
     /// These defaults, 4 and 5, replace the field initializers whenever the INI has no value. The
     /// Total value is the divisor used to scale fuel into percent.
     /// </summary>
-    private void ReadIniIndicatorAndLocationSettings()
+    private void ReadTankOptionsFromIni()
     {
         if (IniFiles.ReadInstrumentIni("TankOptions", "Indicator") != null)
         {
@@ -240,20 +237,20 @@ public sealed class FuelGaugeForm : Form
 
         if (IniFiles.ReadInstrumentIni("TankOptions", "Total") != null)
         {
-            instrumentOpacity = Convert.ToDouble(IniFiles.ReadInstrumentIni("TankOptions", "Total"));
+            fuelTotal = Convert.ToDouble(IniFiles.ReadInstrumentIni("TankOptions", "Total"));
         }
         else
         {
-            instrumentOpacity = 50;
+            fuelTotal = 50;
         }
 
         if (IniFiles.ReadInstrumentIni("TankOptions", "OnDemand") != null)
         {
-            animate = Convert.ToBoolean(IniFiles.ReadInstrumentIni("TankOptions", "OnDemand"));
+            onDemand = Convert.ToBoolean(IniFiles.ReadInstrumentIni("TankOptions", "OnDemand"));
         }
         else
         {
-            animate = false;
+            onDemand = false;
         }
     }
 
@@ -275,7 +272,7 @@ public sealed class FuelGaugeForm : Form
         litRing.Visible = false;
 
         ReadBezelLocationFromIni();
-        ReadIniIndicatorAndLocationSettings();
+        ReadTankOptionsFromIni();
         LoadPositionFromIni();
         LoadMemoryMapFiles();
 
@@ -285,7 +282,7 @@ public sealed class FuelGaugeForm : Form
             instrumentLocked = true;
         }
 
-        timer3.Enabled = true;
+        animationTimer.Enabled = true;
         valueTimer.Interval = InstrumentSettings.valueReadInterval;
         valueTimer.Enabled = true;
     }
@@ -368,7 +365,7 @@ public sealed class FuelGaugeForm : Form
         }
     }
 
-    private void Form_Deactivate(object sender, EventArgs objectEventArgs)
+    private void Form_Deactivate(object sender, EventArgs e)
     {
         SavePositionToIni();
     }
@@ -447,7 +444,7 @@ public sealed class FuelGaugeForm : Form
 
             // When no branch matches, because the index is outside 1 to 8 or PowerUtils reports no
             // power, value stays 0 and the needle animates down to zero.
-            if (tankIndicator1 == 1 && PowerUtils.IsSwitchedOn(false, animate))
+            if (tankIndicator1 == 1 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -457,11 +454,11 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty1 = FuelData.data.FuelQty1;
                 }
-                // instrumentOpacity works as the full-scale quantity here. For example, 25 units
-                // in the tank with a Total of 50 gives 25 / 50 * 100 = 50 on the slider.
-                value = fuelQty1 / instrumentOpacity * 100.0;
+                // fuelTotal is the full-scale quantity. For example, 25 units in the tank with a
+                // Total of 50 gives 25 / 50 * 100 = 50 on the slider.
+                value = fuelQty1 / fuelTotal * 100.0;
             }
-            else if (tankIndicator1 == 2 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator1 == 2 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -471,9 +468,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty1 = FuelData.data.FuelQty2;
                 }
-                value = fuelQty1 / instrumentOpacity * 100.0;
+                value = fuelQty1 / fuelTotal * 100.0;
             }
-            else if (tankIndicator1 == 3 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator1 == 3 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -483,9 +480,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty1 = FuelData.data.FuelQty3;
                 }
-                value = fuelQty1 / instrumentOpacity * 100.0;
+                value = fuelQty1 / fuelTotal * 100.0;
             }
-            else if (tankIndicator1 == 4 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator1 == 4 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -495,9 +492,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty1 = FuelData.data.FuelQty4;
                 }
-                value = fuelQty1 / instrumentOpacity * 100.0;
+                value = fuelQty1 / fuelTotal * 100.0;
             }
-            else if (tankIndicator1 == 5 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator1 == 5 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -507,9 +504,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty1 = FuelData.data.FuelQty5;
                 }
-                value = fuelQty1 / instrumentOpacity * 100.0;
+                value = fuelQty1 / fuelTotal * 100.0;
             }
-            else if (tankIndicator1 == 6 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator1 == 6 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -519,9 +516,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty1 = FuelData.data.FuelQty6;
                 }
-                value = fuelQty1 / instrumentOpacity * 100.0;
+                value = fuelQty1 / fuelTotal * 100.0;
             }
-            else if (tankIndicator1 == 7 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator1 == 7 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -531,9 +528,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty1 = FuelData.data.FuelQty7;
                 }
-                value = fuelQty1 / instrumentOpacity * 100.0;
+                value = fuelQty1 / fuelTotal * 100.0;
             }
-            else if (tankIndicator1 == 8 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator1 == 8 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -543,13 +540,13 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty1 = FuelData.data.FuelQty8;
                 }
-                value = fuelQty1 / instrumentOpacity * 100.0;
+                value = fuelQty1 / fuelTotal * 100.0;
             }
 
             // The change is split into animationSteps equal increments, which AnimationTimer_Tick
             // applies one per tick. For example, with the needle at 20, a new value of 50 and 10
-            // steps, each tick adds 3. At the 50 ms timer3 interval the needle reaches 50 after
-            // 500 ms.
+            // steps, each tick adds 3. At the 50 ms animationTimer interval the needle reaches 50
+            // after 500 ms.
             if (value != oldValue)
             {
                 // A fresh reading restarts the count from the needle's current position. A move
@@ -567,7 +564,7 @@ public sealed class FuelGaugeForm : Form
             value = 0.0;
             oldValue = slider2.Value;
             double fuelQty2 = 0.0;
-            if (tankIndicator2 == 1 && PowerUtils.IsSwitchedOn(false, animate))
+            if (tankIndicator2 == 1 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -577,9 +574,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty2 = FuelData.data.FuelQty1;
                 }
-                value = fuelQty2 / instrumentOpacity * 100.0;
+                value = fuelQty2 / fuelTotal * 100.0;
             }
-            else if (tankIndicator2 == 2 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator2 == 2 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -589,9 +586,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty2 = FuelData.data.FuelQty2;
                 }
-                value = fuelQty2 / instrumentOpacity * 100.0;
+                value = fuelQty2 / fuelTotal * 100.0;
             }
-            else if (tankIndicator2 == 3 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator2 == 3 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -601,9 +598,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty2 = FuelData.data.FuelQty3;
                 }
-                value = fuelQty2 / instrumentOpacity * 100.0;
+                value = fuelQty2 / fuelTotal * 100.0;
             }
-            else if (tankIndicator2 == 4 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator2 == 4 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -613,9 +610,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty2 = FuelData.data.FuelQty4;
                 }
-                value = fuelQty2 / instrumentOpacity * 100.0;
+                value = fuelQty2 / fuelTotal * 100.0;
             }
-            else if (tankIndicator2 == 5 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator2 == 5 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -625,10 +622,10 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty2 = FuelData.data.FuelQty5;
                 }
-                value = fuelQty2 / instrumentOpacity * 100.0;
+                value = fuelQty2 / fuelTotal * 100.0;
             }
 
-            else if (tankIndicator2 == 6 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator2 == 6 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -638,9 +635,9 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty2 = FuelData.data.FuelQty6;
                 }
-                value = fuelQty2 / instrumentOpacity * 100.0;
+                value = fuelQty2 / fuelTotal * 100.0;
             }
-            else if (tankIndicator2 == 7 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator2 == 7 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -650,10 +647,10 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty2 = FuelData.data.FuelQty7;
                 }
-                value = fuelQty2 / instrumentOpacity * 100.0;
+                value = fuelQty2 / fuelTotal * 100.0;
             }
 
-            else if (tankIndicator2 == 8 && PowerUtils.IsSwitchedOn(false, animate))
+            else if (tankIndicator2 == 8 && PowerUtils.IsSwitchedOn(false, onDemand))
             {
                 if (MiscData.data.Simulator == "XP757")
                 {
@@ -663,7 +660,7 @@ public sealed class FuelGaugeForm : Form
                 {
                     fuelQty2 = FuelData.data.FuelQty8;
                 }
-                value = fuelQty2 / instrumentOpacity * 100.0;
+                value = fuelQty2 / fuelTotal * 100.0;
             }
 
             if (value != oldValue)
@@ -713,7 +710,7 @@ public sealed class FuelGaugeForm : Form
         }
     }
 
-    void TimerContextHandler(object sender, EventArgs e)
+    void ContextMenuStrip1_Opening(object sender, EventArgs e)
     {
         resetScaleToolStripMenuItem.Enabled = !(lockToolStripMenuItem.Checked);
     }
@@ -727,7 +724,7 @@ public sealed class FuelGaugeForm : Form
         var settingsForm = new SettingsForm();
         settingsForm.ShowDialog();
         settingsForm.Dispose();
-        ReadIniIndicatorAndLocationSettings();
+        ReadTankOptionsFromIni();
     }
 
     protected override void Dispose(bool disposing)
@@ -753,7 +750,7 @@ public sealed class FuelGaugeForm : Form
         this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
         this.closeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
         this.valueTimer = new System.Windows.Forms.Timer(this.components);
-        this.timer3 = new System.Windows.Forms.Timer(this.components);
+        this.animationTimer = new System.Windows.Forms.Timer(this.components);
         this.contextMenuStrip1.SuspendLayout();
         this.SuspendLayout();
         // 
@@ -771,7 +768,7 @@ public sealed class FuelGaugeForm : Form
         this.indicatorWidget1.Size = new System.Drawing.Size(230, 230);
         this.indicatorWidget1.SliderName = ResourceStrings2.er(-271356374);
         this.indicatorWidget1.TabIndex = 1;
-        this.indicatorWidget1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.KeyboardCommandSeries);
+        this.indicatorWidget1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.IndicatorWidget_KeyDown);
         this.indicatorWidget1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.IndicatorWidget_MouseDown);
         this.indicatorWidget1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.IndicatorWidget_MouseUp);
         // 
@@ -788,7 +785,7 @@ public sealed class FuelGaugeForm : Form
         this.closeToolStripMenuItem});
         this.contextMenuStrip1.Name = ResourceStrings2.er(-271356338);
         this.contextMenuStrip1.Size = new System.Drawing.Size(186, 126);
-        this.contextMenuStrip1.Opening += new System.ComponentModel.CancelEventHandler(this.TimerContextHandler);
+        this.contextMenuStrip1.Opening += new System.ComponentModel.CancelEventHandler(this.ContextMenuStrip1_Opening);
         // 
         // settingsToolStripMenuItem
         // 
@@ -850,10 +847,10 @@ public sealed class FuelGaugeForm : Form
         // 
         this.valueTimer.Tick += new System.EventHandler(this.ValueTimer_Tick);
         // 
-        // timer3
+        // animationTimer
         // 
-        this.timer3.Interval = 50;
-        this.timer3.Tick += new System.EventHandler(this.AnimationTimer_Tick);
+        this.animationTimer.Interval = 50;
+        this.animationTimer.Tick += new System.EventHandler(this.AnimationTimer_Tick);
         // 
         // FuelGaugeForm
         // 
@@ -877,7 +874,7 @@ public sealed class FuelGaugeForm : Form
         this.TransparencyKey = System.Drawing.Color.DarkSlateGray;
         this.Deactivate += new System.EventHandler(this.Form_Deactivate);
         this.Load += new System.EventHandler(this.IndicatorWidget_Load);
-        this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.KeyboardCommandSeries);
+        this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.IndicatorWidget_KeyDown);
         this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.IndicatorWidget_MouseDown);
         this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.IndicatorWidget_MouseUp);
         this.contextMenuStrip1.ResumeLayout(false);

@@ -215,7 +215,7 @@ public class JobTests
             // default.
             Assert.Equal(new[] { "496829295", "496829287", "False", "496829311" }, defaults);
             var saved = File.ReadAllText(ApplicationSettings.iniPathInstrument);
-            Assert.Equal(80.0, gauge.Get<double>("instrumentOpacity"));
+            Assert.Equal(80.0, gauge.Get<double>("fuelTotal"));
 
             string[] reopened = null;
             Gauge.WhenShown<SettingsForm>(dialog =>

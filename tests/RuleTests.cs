@@ -86,7 +86,7 @@ public class RuleTests
             Assert.Equal(25 * 0.3654485046863556 * 2, slider1.Value, 9);
 
             // OnDemand on, and the simulator reports no power.
-            gauge.Set("animate", true);
+            gauge.Set("onDemand", true);
             gauge.Tick("ValueTimer_Tick");
             gauge.Tick("AnimationTimer_Tick", InstrumentSettings.defaultStepping);
             Assert.Equal(0, slider1.Value, 9);
