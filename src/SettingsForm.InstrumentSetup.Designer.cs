@@ -140,7 +140,7 @@ partial class SettingsForm
         this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = "参数设置";
         this.TopMost = true;
-        this.Load += new global::System.EventHandler(this.SettingsForm_Activated);
+        this.Load += new global::System.EventHandler(this.SetupForm_Load);
         this.cmButtonGroup.ResumeLayout(false);
         this.cmButtonGroup.PerformLayout();
         this.timerLengthGroup.ResumeLayout(false);

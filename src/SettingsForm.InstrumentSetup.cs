@@ -46,20 +46,20 @@ public sealed partial class SettingsForm : Form
     /// Runs once, when the dialog loads, so any unsaved edits stay when it regains focus, including
     /// when the ID helper closes.
     /// </summary>
-    private void SettingsForm_Activated(object sender, EventArgs eventArgs)
+    private void SetupForm_Load(object sender, EventArgs eventArgs)
     {
         LoadSettings();
     }
 
     private void IdAutoAssignedButton_Click(object sender, EventArgs eventArgs)
     {
-        TankSelectionDialog so = new TankSelectionDialog();
+        TankSelectionDialog details = new TankSelectionDialog();
 
-        so.ShowDialog();
+        details.ShowDialog();
 
              
         // A form shown with ShowDialog is not disposed when it closes, so it is released here.
-        so.Dispose();
+        details.Dispose();
 
     }
 }

@@ -15,7 +15,7 @@ public sealed partial class SettingsForm : Form
 
 	private Button Save;
 
-	private Button btnDelete;
+	private Button btnCancel;
 
 	private GroupBox groupBox1;
 
@@ -50,7 +50,7 @@ public sealed partial class SettingsForm : Form
 	/// Writes all four values under the section named after this form. The keys must match those
 	/// read in GetSetting, or saved values will not be found again.
 	/// </summary>
-	private void SetMethod()
+	private void SetSetting()
 	{
 		IniFiles.WriteInstrumentIni(ResourceStrings.Get(496829190), ResourceStrings.Get(496829207), ComboEquip2.Text);
 		IniFiles.WriteInstrumentIni(ResourceStrings.Get(496829190), ResourceStrings.Get(496829240), ComboEquip3.Text);
@@ -113,17 +113,16 @@ public sealed partial class SettingsForm : Form
 	}
 
 	/// <summary>
-	/// Wired to the Save button despite its name. It persists the values and then closes the form.
+	/// Wired to the Save button. It persists the values and then closes the form.
 	/// </summary>
-	private void btnDelete_Click(object sender, EventArgs e)
+	private void Save_Click(object sender, EventArgs e)
 	{
-		SetMethod();
+		SetSetting();
 		Close();
 	}
 
 	/// <summary>
-	/// Wired to the btnDelete button, which is the CancelButton. It closes without writing
-	/// anything.
+	/// Wired to btnCancel, which is the CancelButton. It closes without writing anything.
 	/// </summary>
 	private void btnCancel_Click(object sender, EventArgs e)
 	{
@@ -133,7 +132,7 @@ public sealed partial class SettingsForm : Form
 	/// <summary>
 	/// Hooked to the form's Load event in Init.
 	/// </summary>
-	private void splitter1_Activated(object sender, EventArgs e)
+	private void SettingsForm_Load(object sender, EventArgs e)
 	{
 		GetSetting();
 	}
@@ -144,9 +143,9 @@ public sealed partial class SettingsForm : Form
 	/// </summary>
 	private void Button3_Click(object sender, EventArgs e)
 	{
-		TankSelectionDialog frmEquip = new TankSelectionDialog();
-		frmEquip.ShowDialog();
-		frmEquip.Dispose();
+		TankSelectionDialog frmDetails = new TankSelectionDialog();
+		frmDetails.ShowDialog();
+		frmDetails.Dispose();
 	}
 
 	protected override void Dispose(bool disposing)
@@ -161,7 +160,7 @@ public sealed partial class SettingsForm : Form
 	private void Init()
 	{
 		Save = new System.Windows.Forms.Button();
-		btnDelete = new System.Windows.Forms.Button();
+		btnCancel = new System.Windows.Forms.Button();
 		groupBox1 = new System.Windows.Forms.GroupBox();
 		CInternal = new System.Windows.Forms.CheckBox();
 		groupBox2 = new System.Windows.Forms.GroupBox();
@@ -186,16 +185,16 @@ public sealed partial class SettingsForm : Form
 		Save.Text = ResourceStrings.Get(496829317);
 		Save.UseVisualStyleBackColor = true;
 		// Save is the AcceptButton, so pressing Enter also writes the settings.
-		Save.Click += new System.EventHandler(btnDelete_Click);
+		Save.Click += new System.EventHandler(Save_Click);
 		// DialogResult Cancel plus CancelButton means Escape closes the form without saving.
-		btnDelete.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-		btnDelete.Location = new System.Drawing.Point(171, 245);
-		btnDelete.Name = ResourceStrings.Get(496829342);
-		btnDelete.Size = new System.Drawing.Size(81, 29);
-		btnDelete.TabIndex = 1;
-		btnDelete.Text = ResourceStrings.Get(496829356);
-		btnDelete.UseVisualStyleBackColor = true;
-		btnDelete.Click += new System.EventHandler(btnCancel_Click);
+		btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+		btnCancel.Location = new System.Drawing.Point(171, 245);
+		btnCancel.Name = ResourceStrings.Get(496829342);
+		btnCancel.Size = new System.Drawing.Size(81, 29);
+		btnCancel.TabIndex = 1;
+		btnCancel.Text = ResourceStrings.Get(496829356);
+		btnCancel.UseVisualStyleBackColor = true;
+		btnCancel.Click += new System.EventHandler(btnCancel_Click);
 		groupBox1.Controls.Add(CInternal);
 		groupBox1.Location = new System.Drawing.Point(12, 102);
 		groupBox1.Name = ResourceStrings.Get(496829371);
@@ -310,18 +309,18 @@ public sealed partial class SettingsForm : Form
 		AcceptButton = Save;
 		base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 		base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-		CancelButton = btnDelete;
+		CancelButton = btnCancel;
 		base.ClientSize = new System.Drawing.Size(266, 290);
 		base.ControlBox = false;
 		base.Controls.Add(groupBox3);
 		base.Controls.Add(groupBox2);
 		base.Controls.Add(groupBox1);
-		base.Controls.Add(btnDelete);
+		base.Controls.Add(btnCancel);
 		base.Controls.Add(Save);
 		base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
 		base.MaximizeBox = false;
 		base.MinimizeBox = false;
-		// The form name doubles as the settings file section used in SetMethod and GetSetting, so
+		// The form name doubles as the settings file section used in SetSetting and GetSetting, so
 		// renaming the form moves where its settings are stored.
 		base.Name = ResourceStrings.Get(496829190);
 		base.ShowIcon = false;
@@ -332,7 +331,7 @@ public sealed partial class SettingsForm : Form
 		// TopMost keeps this dialog above other windows. The details dialog opened from it is
 		// modal to it.
 		base.TopMost = true;
-		base.Load += new System.EventHandler(splitter1_Activated);
+		base.Load += new System.EventHandler(SettingsForm_Load);
 		groupBox1.ResumeLayout(false);
 		groupBox1.PerformLayout();
 		groupBox2.ResumeLayout(false);

@@ -222,7 +222,7 @@ public class JobTests
             {
                 reopened = Values(dialog);
                 Gauge.Get<TextBox>(dialog, "TexTCC1").Text = "10";
-                Gauge.Get<Button>(dialog, "btnDelete").PerformClick();
+                Gauge.Get<Button>(dialog, "btnCancel").PerformClick();
             });
             gauge.Menu("settingsToolStripMenuItem").PerformClick();
             Assert.Equal(new[] { "496829076", "496829132", "True", "75" }, reopened);
