@@ -44,7 +44,7 @@ public sealed partial class SettingsForm : Form
 
     /// <summary>
     /// Runs once, when the dialog loads, so any unsaved edits stay when it regains focus, including
-    /// when the ID helper closes.
+    /// when the details dialog closes.
     /// </summary>
     private void SetupForm_Load(object sender, EventArgs eventArgs)
     {
